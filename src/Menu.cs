@@ -914,6 +914,7 @@ public class Menu : MonoBehaviour {
 					// 999 matches no branch, so nothing more is drawn while the scene activates.
 					stepDraw=999;
 					hideAdmob();
+					Config.comeFromOpengl=true;
 					loadingLevel.allowSceneActivation = true;
 					loadingLevel=null;
 				}
