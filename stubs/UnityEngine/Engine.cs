@@ -54,9 +54,13 @@ namespace UnityEngine {
 			foreach (var i in invokes.ToArray())
 				if (i.at<=time && invokes.Remove(i) && Objects.Contains(i.target.gameObject)) Call(i.target, i.method);
 			foreach (var c in coroutines.ToArray()) {
+				if (!Objects.Contains(c.owner.gameObject)) {
+					coroutines.Remove(c);
+					continue;
+				}
 				// Frames run on game time, not the clock, so a request is waited for here.
 				if (c.routine.Current is WWW www) www.Wait();
-				if (!Objects.Contains(c.owner.gameObject) || !c.routine.MoveNext()) coroutines.Remove(c);
+				if (!c.routine.MoveNext()) coroutines.Remove(c);
 			}
 			// A click is an event pass of its own, then the frame is drawn as it has become.
 			if (click!=null) GuiPass();
