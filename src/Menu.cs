@@ -562,9 +562,8 @@ public class Menu : MonoBehaviour {
 				stepDraw=1;
 				selectActiveMenu("Select");
 				audioClic.Play();
-				// StatOnce is not changed here, so SendStat runs each time Play is pressed while
-				// it is false.
 				if (!Config.StatOnce){
+					Config.StatOnce=true;
 					SendStat();
 				}
 			}

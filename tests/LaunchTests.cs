@@ -108,7 +108,7 @@ public class LaunchTests : GameTest {
 			Click("RetourBT");
 			Click("PlayBT");
 			Wait(0.1f);
-			Assert.Contains("stat: new 1, visit 1", served.ToString());
+			Assert.Equal("stat: new 1, visit 0", served.ToString().Trim());
 		} finally {
 			server.Stop();
 		}
