@@ -108,6 +108,7 @@ public static class Host {
 				GUITexture t=(GUITexture)o.GetComponent(typeof(GUITexture));
 				if (o.activeSelf && t!=null && t.enabled) Engine.Output("GUITexture "+o.name+" "+t.pixelInset);
 			}
+			Engine.Output("sound "+(AudioListener.pause ? "paused" : "on"));
 			break;
 		case "app":
 			if (a[1]=="focus") Engine.Send("OnApplicationFocus", true);
