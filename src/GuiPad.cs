@@ -55,6 +55,7 @@ public class GuiPad : MonoBehaviour {
 				status=2;
 			} else {
 				status=5;
+				lastFingerId=-1;
 			}
 		// sinon le joueur joue avec un autre doigt, on l'ignore
 		} else {

@@ -53,6 +53,7 @@ public class PauseGui : MonoBehaviour {
 		// BOUTON RESTART & MENU
 		if(GUI.Button(new Rect(maxRight+20*Config.WidthRatio,Screen.height/2-tPY-10*Config.HeightRatio,tPX,tPY),"","RestartBT")) {
 			Time.timeScale=1;
+			AudioListener.pause=Config.muteAll;
 			Application.LoadLevel(Application.loadedLevel);
 		}
 		if(GUI.Button(new Rect(maxRight+20*Config.WidthRatio,Screen.height/2+10*Config.HeightRatio,tPX,tPY),"","MenuBT")) {

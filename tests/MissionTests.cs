@@ -71,6 +71,7 @@ public class MissionTests : GameTest {
 		Assert.Equal("mission1", Engine.Scene);
 		Assert.NotSame(heli, GameObject.Find("Apache"));
 		Assert.Equal(1, Time.timeScale);
+		Assert.False(AudioListener.pause);
 	}
 
 	[Fact]
@@ -140,6 +141,9 @@ public class MissionTests : GameTest {
 		Assert.Equal(2, Button.status);
 		Host.Command("touch 1 Ended 740 160");
 		Assert.Equal(5, Button.status);
+		Host.Command("touch 1 Began 300 300");
+		Host.Command("touch 1 Moved 310 300");
+		Assert.Equal(5, Button.status);
 		Host.Command("touch 3 Began 740 160");
 		Assert.Equal((1, false, false), (Button.status, Button.left, Button.up));
 		Button.setActive(false);
@@ -162,5 +166,8 @@ public class MissionTests : GameTest {
 		Assert.Equal((1f, -1f), (Pad.position.x, Pad.position.y));
 		Host.Command("touch 1 Ended 500 -300");
 		Assert.Equal(5, Pad.status);
+		Host.Command("touch 1 Began 400 400");
+		Host.Command("touch 1 Moved 60 60");
+		Assert.Equal((5, 1f), (Pad.status, Pad.position.x));
 	}
 }
