@@ -207,7 +207,7 @@ public class Menu : MonoBehaviour {
 				wait2Sec = 0f;
 			}
 		} else 	if (stepDraw == 1) { // Update() on the Select zone
-			UpadteSelectScreen();
+			UpdateSelectScreen();
 		}
 	}
 
@@ -1180,7 +1180,7 @@ public class Menu : MonoBehaviour {
 	/// Both slides move at 2650 px/s and stop at one page width plus the gap. At 709 + 20 that
 	/// takes about 0.28 s, and the page that arrives ends at shift 0.
 	/// </summary>
-	void UpadteSelectScreen(){
+	void UpdateSelectScreen(){
 		if (selectCurrentStep==100){
 			selectCurrentXSmooth=selectCurrentXSmooth+Time.deltaTime*2650f;
 			selectCurrentX1=Mathf.RoundToInt(selectCurrentXSmooth);
