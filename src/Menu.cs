@@ -1111,8 +1111,7 @@ public class Menu : MonoBehaviour {
 				if (an>=6 && !Config.DEBUG){ //unlocked test
 					unlocked=false;
 					for (int i=1;i<=5;i++){
-						int temptmp=tabStar[an-i];
-						if (temptmp>=1){
+						if (tabStar[an-i]>=1){
 							unlocked = true;
 						}
 					}
