@@ -286,10 +286,10 @@ public class WinLostGui : MonoBehaviour {
 			tL.y=tL.y+34*Config.HeightRealRatio;
 			GUI.skin.GetStyle("GameLabelWin").alignment=TextAnchor.MiddleCenter;
 			GUI.skin.GetStyle("GameLabelWin").fontSize=Mathf.RoundToInt(sizeTitre*1.3f);
-			string tVVV="your ";
+			string tScorePrefix="your ";
 			if(Config.currentMISSION.Type==107)
-				tVVV="";
-			GUI.Label(new Rect(0+wA,tL.y,Screen.width,20),tVVV+Config.currentMISSION.starmsg+" : "+myScore+" "+Config.currentMISSION.starunite,"GameLabelWin");
+				tScorePrefix="";
+			GUI.Label(new Rect(0+wA,tL.y,Screen.width,20),tScorePrefix+Config.currentMISSION.starmsg+" : "+myScore+" "+Config.currentMISSION.starunite,"GameLabelWin");
 			// Affichage des BOUTONS
 			float tBV=0;
 			// Maj9
